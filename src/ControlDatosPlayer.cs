@@ -23,7 +23,6 @@ public class ControlDatosPlayer
 	/// </summary>
 	public int IncrementarNivelDesbloqueado(int nivelJugado)
 	{		
-		// An unset escenarioSeleccionado reads as 0, which makes the offset -16.
 		if (nivelJugado + (16 * (PlayerPrefs.GetInt("escenarioSeleccionado")-1))==PlayerPrefs.GetInt("nivelDesbloqueado")
 			&& PlayerPrefs.GetInt("nivelDesbloqueado")+1<=16*iEscenarioMaximo)
 		{

@@ -33,6 +33,11 @@ public class GenerarNivel : MonoBehaviour
 	public GameObject oObsAve1;	
 	public GameObject oObsAve2;
 
+	// Lays the level out once, ahead of the bird and at its height, ending in the cage.
+	void Start() {
+		GenerarFilaObjetos(oPersonaje, 3f, oPersonaje.transform.position.y, GenerarCadenaAleatoria(true));
+	}
+
     /// <summary>
     /// Builds 50 comma-terminated codes from Random.Range(1, 60), which yields 1..59, then appends
     /// "F" or "-" as a 51st token, so the string never ends with an empty field.

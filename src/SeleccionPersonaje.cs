@@ -56,6 +56,17 @@ public class SeleccionPersonaje : MonoBehaviour {
 				PlayerPrefs.SetInt("iNroIntentosDiarios"+iDiaActualGlobal,2);
 			}
 		}
+		// A fresh install starts with Pepe on stage 1, with level 1 open and one starting life.
+		if(PlayerPrefs.GetInt("nroPersonajeSeleccionado")==0){
+			PlayerPrefs.SetInt("nroPersonajeSeleccionado",8);
+		}
+		if(PlayerPrefs.GetInt("escenarioSeleccionado")==0){
+			PlayerPrefs.SetInt("escenarioSeleccionado",1);
+		}
+		if(PlayerPrefs.GetInt("nroVidasIniciales")==0){
+			PlayerPrefs.SetInt("nroVidasIniciales",1);
+		}
+		cdp.DevuelveNivelDesbloqueado();
 	
 		oPersonajeSeleccionado.GetComponent<Animator>().SetInteger("nroPersonaje",PlayerPrefs.GetInt("nroPersonajeSeleccionado"));
 		CargarEscenario(PlayerPrefs.GetInt("escenarioSeleccionado"));
