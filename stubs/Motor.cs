@@ -72,9 +72,13 @@ namespace UnityEngine
 			Time.deltaTime = Paso * Time.timeScale;
 			tiempo += Time.deltaTime;
 
-			List<Component> nuevos = Activos().Where(c => !c.iniciado).ToList();
-			foreach (Component c in nuevos.Where(c => !c.despierto)) { c.despierto = true; Enviar(c, "Awake"); }
-			foreach (Component c in nuevos.Where(c => c && c.go.activeInHierarchy)) { c.iniciado = true; Enviar(c, "Start"); }
+			// Objects made by a Start are started in the same frame.
+			List<Component> nuevos;
+			while ((nuevos = Activos().Where(c => !c.iniciado).ToList()).Count > 0)
+			{
+				foreach (Component c in nuevos.Where(c => !c.despierto)) { c.despierto = true; Enviar(c, "Awake"); }
+				foreach (Component c in nuevos.Where(c => c && c.go.activeInHierarchy)) { c.iniciado = true; Enviar(c, "Start"); }
+			}
 
 			foreach (Component c in Activos().Where(c => c.iniciado)) Enviar(c, "FixedUpdate");
 			foreach (Rigidbody2D rb in Activos().OfType<Rigidbody2D>()) rb.Paso(Time.deltaTime);
