@@ -60,7 +60,7 @@ namespace UnityEngine
 		/// <summary>min included, max excluded.</summary>
 		public static int Range(int min, int max) { return max <= min ? min : generador.Next(min, max); }
 		/// <summary>Both ends included.</summary>
-		public static float Range(float min, float max) { return min + (float)generador.NextDouble() * (max - min); }
+		public static float Range(float min, float max) { return min + (float)(generador.Next() / (double)(int.MaxValue - 1)) * (max - min); }
 	}
 
 	public static class Time
