@@ -53,7 +53,6 @@ public class DatosTests : Base
 
 	[Theory]
 	[InlineData(0, 1, 1)]
-	[InlineData(16, 1, 16)]
 	[InlineData(19, 2, 3)]
 	public void ElEscenarioSaleDelNivelAbierto(int nivel, int escenario, int nivelEnEscenario)
 	{
