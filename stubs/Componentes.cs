@@ -44,7 +44,6 @@ namespace UnityEngine
 		public void SetInteger(string nombre, int valor) { parametros[nombre] = valor; }
 		public void SetTrigger(string nombre) { parametros[nombre] = true; }
 		public bool GetBool(string nombre) { return parametros.TryGetValue(nombre, out object v) && v is bool b && b; }
-		public int GetInteger(string nombre) { return parametros.TryGetValue(nombre, out object v) && v is int i ? i : 0; }
 		/// <summary>There are no clips here, so the state names no state.</summary>
 		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int capa) { return new AnimatorStateInfo(); }
 		internal override void TrasCopiar() { parametros = new Dictionary<string, object>(parametros); }

@@ -115,8 +115,7 @@ namespace UnityEngine
 
 		public GameObject gameObject { get { return go; } }
 		public Transform transform { get { return go.transform; } }
-		public string tag { get { return go.tag; } set { go.tag = value; } }
-		public new string name { get { return go.name; } set { go.name = value; } }
+		public string tag { get { return go.tag; } }
 		public T GetComponent<T>() where T : Component { return go.GetComponent<T>(); }
 
 		internal Component Clonar(GameObject dueno)

@@ -9,7 +9,7 @@ namespace UnityEngine.Purchasing
 {
 	public enum ProductType { Consumable }
 	public enum PurchaseProcessingResult { Complete, Pending }
-	public enum PurchaseFailureReason { PaymentDeclined, ProductUnavailable }
+	public enum PurchaseFailureReason { PaymentDeclined }
 	public enum InitializationFailureReason { PurchasingUnavailable }
 
 	public interface IStoreListener

@@ -240,6 +240,7 @@ public class NivelTests : Base
 	{
 		PlayerPrefs.SetString("mejora1", "vidaExtra");
 		Nivel(1);
+		PlayerPrefs.SetInt("nroVidasIniciales", 2);
 		Ejecutar("tap Personaje Volar");
 		foreach (GameObject c in GameObject.FindGameObjectsWithTag("carta")) Motor.Tocar(c, Objeto("Personaje"));
 		Ejecutar("wait 0.02");
@@ -251,6 +252,9 @@ public class NivelTests : Base
 		Assert.Equal(2, PlayerPrefs.GetInt("estrellasNivel1"));
 		Assert.False(Objeto("ScriptPrincipal").GetComponent<AudioSource>().isPlaying);
 		Assert.True(Objeto("SonidoFinJuego").GetComponent<AudioSource>().isPlaying);
+		Assert.Equal(1, PlayerPrefs.GetInt("nroVidasIniciales"));
+		Ejecutar("key escape");
+		Assert.Equal("Test3D", SceneManager.GetActiveScene().name);
 	}
 
 	[Fact]
