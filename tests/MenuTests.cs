@@ -213,7 +213,7 @@ public class MenuTests : Base
 		Assert.Equal(30, PlayerPrefs.GetInt("iComidasRecogidas"));
 		Assert.True(Visible("MensajeBloqueo"));
 		string clave = "misionDiaria" + DateTime.Now.DayOfYear + DateTime.Now.Year;
-		Assert.Equal(1, new Mision().GetMisionFromString(PlayerPrefs.GetString(clave)).iValorCumplimientoActual);
+		Assert.Equal(1, Leer(clave).iValorCumplimientoActual);
 		Tap("OcultarMensajeBloqueo");
 		Assert.False(Visible("MensajeBloqueo"));
 		Advertisement.EncolarResultado(ShowResult.Skipped);
@@ -261,8 +261,8 @@ public class MenuTests : Base
 		PlayerPrefs.SetInt("nroVidasIniciales", 3);
 		Tap("CompraVidaExtra");
 		Assert.Equal("¡Ya compraste el máximo de vidas!", Mensaje("MensajeB"));
-		Assert.Equal(1, new Mision().GetMisionFromString(PlayerPrefs.GetString("misionPermanente3")).bCompleto);
-		Assert.Equal(1, new Mision().GetMisionFromString(PlayerPrefs.GetString("misionPermanente4")).bCompleto);
+		Assert.Equal(1, Leer("misionPermanente3").bCompleto);
+		Assert.Equal(1, Leer("misionPermanente4").bCompleto);
 	}
 
 	[Fact]
@@ -296,7 +296,7 @@ public class MenuTests : Base
 		Assert.Equal("8|3", PlayerPrefs.GetString("personajesDesbloqueados"));
 		Assert.Equal("Chelo", Objeto("ItemPersonaje_3").transform.Find("lblNombre").GetComponent<UILabel>().text);
 		Assert.True(Objeto("ItemPersonaje_3").transform.Find("btnUsar").gameObject.activeSelf);
-		Assert.Equal(1, new Mision().GetMisionFromString(PlayerPrefs.GetString("misionPermanente2")).bCompleto);
+		Assert.Equal(1, Leer("misionPermanente2").bCompleto);
 		Ejecutar("tap ItemPersonaje_4 ComprarPersonajeMonedas");
 		Assert.Equal("¡No tienes monedas suficientes!", Mensaje("MensajeB"));
 		Ejecutar("tap ItemPersonaje_4 ComprarPersonajeGemas");

@@ -10,7 +10,6 @@ public class MisionesTiendaTests : Base
 {
 	static readonly string Diaria = "misionDiaria" + DateTime.Now.DayOfYear + DateTime.Now.Year;
 
-	static Mision Leer(string clave) { return new Mision().GetMisionFromString(PlayerPrefs.GetString(clave)); }
 	static string Hijo(GameObject go, string ruta)
 	{
 		Transform t = go.transform;

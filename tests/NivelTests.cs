@@ -29,7 +29,6 @@ public class NivelTests : Base
 
 	static Vector3 Posicion(string nombre) { return Objeto(nombre).transform.position; }
 	static bool Visible(string nombre) { return Objeto(nombre).activeSelf; }
-	static Mision Leer(string clave) { return new Mision().GetMisionFromString(PlayerPrefs.GetString(clave)); }
 
 	[Fact]
 	public void ElNivelSeTiendeDelanteDelAveYTerminaEnLaJaula()
