@@ -10,7 +10,7 @@ namespace UnityEngine
 {
 	public static class Motor
 	{
-		public const float Paso = 0.02f;
+		internal const float Paso = 0.02f;
 		internal static readonly List<GameObject> Escena = new List<GameObject>();
 		private static readonly Dictionary<string, Action> constructores = new Dictionary<string, Action>();
 		private static readonly List<Coroutine> rutinas = new List<Coroutine>();
@@ -24,17 +24,16 @@ namespace UnityEngine
 		private static int cuadro;
 		internal static KeyCode? teclaPulsada, teclaEsteCuadro;
 
-		/// <summary>The active objects of the scene, in the order they were made.</summary>
+		/// <summary>The scene's objects not destroyed, active or not, in the order they were made.</summary>
 		public static IEnumerable<GameObject> Objetos { get { return Escena.Where(g => g); } }
 
 		public static void RegistrarEscena(string nombre, Action constructor) { constructores[nombre] = constructor; }
 
-		internal static void Agregar(GameObject go) { go.enEscena = true; Escena.Add(go); }
+		internal static void Agregar(GameObject go) { Escena.Add(go); }
 
 		/// <summary>Takes an object and its children out of the scene, to be kept as a prefab.</summary>
 		public static GameObject Prefab(GameObject go)
 		{
-			go.enEscena = false;
 			Escena.Remove(go);
 			foreach (Transform h in go.transform.hijos) Prefab(h.gameObject);
 			return go;

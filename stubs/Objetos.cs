@@ -29,12 +29,7 @@ namespace UnityEngine
 		public static void DestroyObject(Object o, float t = 0f) { Motor.Destruir(o, t); }
 
 		public static T Instantiate<T>(T original) where T : Object { return (T)Instantiate((Object)original); }
-		public static Object Instantiate(Object original)
-		{
-			GameObject go = original as GameObject ?? ((Component)original).gameObject;
-			GameObject copia = go.Copiar();
-			return original is GameObject ? copia : copia.GetComponent(original.GetType());
-		}
+		public static Object Instantiate(Object original) { return ((GameObject)original).Copiar(); }
 	}
 
 	public class HideInInspector : Attribute { }
@@ -45,7 +40,6 @@ namespace UnityEngine
 		public bool activeSelf { get; private set; } = true;
 		public bool activeInHierarchy { get { return activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
 		internal readonly List<Component> componentes = new List<Component>();
-		internal bool enEscena;
 
 		public GameObject() : this("New Game Object") { }
 		public GameObject(string nombre)
