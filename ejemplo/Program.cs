@@ -87,11 +87,12 @@ public static class Program
 	{
 		var sb = new StringBuilder();
 		IEnumerable<GameObject> raices = objeto == null ? Motor.Objetos.Where(g => g.transform.parent == null && g.activeSelf) : new[] { Buscar(objeto, false) };
-		foreach (GameObject go in raices) Mostrar(go, 0, sb);
+		foreach (GameObject go in raices) Mostrar(go, 0, sb, objeto != null);
 		return sb.ToString();
 	}
 
-	static void Mostrar(GameObject go, int nivel, StringBuilder sb)
+	/// <summary>One object and its children; a named one also shows where it is and, if turned, its z angle.</summary>
+	static void Mostrar(GameObject go, int nivel, StringBuilder sb, bool nombrado = false)
 	{
 		sb.Append(new string(' ', nivel * 2)).Append(go.name);
 		if (!go.activeSelf) { sb.Append(" (hidden)\n"); return; }
@@ -109,6 +110,9 @@ public static class Program
 				case Collider2D _: sb.Append(" at ").Append(go.transform.position); break;
 			}
 		}
+		if (nombrado && go.GetComponent<Collider2D>() == null) sb.Append(" at ").Append(go.transform.position);
+		float giro = go.transform.eulerAngles.z % 360f;
+		if (nombrado && giro != 0f) sb.Append(" turned ").Append(giro.ToString("0", CultureInfo.InvariantCulture)).Append('°');
 		sb.Append('\n');
 		foreach (Transform h in Enumerable.Range(0, go.transform.childCount).Select(go.transform.GetChild)) Mostrar(h.gameObject, nivel + 1, sb);
 	}

@@ -77,20 +77,20 @@ public class SeleccionPersonaje : MonoBehaviour {
 		CargarMejorasImagenes();
 	}
 	/// <summary>
-	/// Slot 1 is checked before slot 2 for each power-up type. The empty-slot image is never set
-	/// here, so a slot with nothing stored keeps whatever sprite the scene gives it.
+	/// Each slot is drawn from its own pref, mejora1 for slot 1 and mejora2 for slot 2. The empty-slot
+	/// image is never set here, so a slot with nothing stored keeps whatever sprite the scene gives it.
 	/// </summary>
 	public void CargarMejorasImagenes(){
 		if(PlayerPrefs.GetString("mejora1") == "escudo"){
 			oMejora1.transform.Find("imgMejora").GetComponent<UI2DSprite>().sprite2D = imgMejoraEscudo;
 		}
-		else if(PlayerPrefs.GetString("mejora2") == "escudo"){
+		if(PlayerPrefs.GetString("mejora2") == "escudo"){
 			oMejora2.transform.Find("imgMejora").GetComponent<UI2DSprite>().sprite2D = imgMejoraEscudo;
 		}
 		if(PlayerPrefs.GetString("mejora1") == "vidaExtra"){
 			oMejora1.transform.Find("imgMejora").GetComponent<UI2DSprite>().sprite2D = imgMejoraVida;
 		}
-		else if(PlayerPrefs.GetString("mejora2") == "vidaExtra"){
+		if(PlayerPrefs.GetString("mejora2") == "vidaExtra"){
 			oMejora2.transform.Find("imgMejora").GetComponent<UI2DSprite>().sprite2D = imgMejoraVida;
 		}
 	}
@@ -570,7 +570,7 @@ public class SeleccionPersonaje : MonoBehaviour {
 		}
 		else{
 			AudioManager.PlaySoundButton();
-			Mensajes.MostrarMensajeFaltaMonedas();
+			Mensajes.MostrarMensajeFaltaGemas();
 		}
 	}
 	public void CompraComidaGemas_50(){
@@ -583,7 +583,7 @@ public class SeleccionPersonaje : MonoBehaviour {
 		}
 		else{
 			AudioManager.PlaySoundButton();
-			Mensajes.MostrarMensajeFaltaMonedas();
+			Mensajes.MostrarMensajeFaltaGemas();
 		}
 	}
 	public void CompraVidaExtra(){

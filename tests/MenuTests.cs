@@ -240,6 +240,7 @@ public class MenuTests : Base
 		Tap("CompraComida_20");
 		Assert.Equal("¡No tienes monedas suficientes!", Mensaje("MensajeB"));
 		Tap("CompraComidaGemas_50");
+		Assert.Equal("¡No tienes gemas suficientes!", Mensaje("MensajeB"));
 		Assert.Equal(90, PlayerPrefs.GetInt("iComidasRecogidas"));
 	}
 
@@ -263,6 +264,16 @@ public class MenuTests : Base
 		Assert.Equal("¡Ya compraste el máximo de vidas!", Mensaje("MensajeB"));
 		Assert.Equal(1, Leer("misionPermanente3").bCompleto);
 		Assert.Equal(1, Leer("misionPermanente4").bCompleto);
+		// The menu draws each slot from its own pref, also when both hold the same kind.
+		foreach (string mejora in new[] { "vidaExtra", "escudo" })
+		{
+			PlayerPrefs.SetString("mejora1", mejora);
+			PlayerPrefs.SetString("mejora2", mejora);
+			Menu();
+			string imagen = mejora == "escudo" ? "mejoraEscudo" : "mejoraVida";
+			Assert.Equal(imagen, Objeto("Mejora1").transform.Find("imgMejora").GetComponent<UI2DSprite>().sprite2D.name);
+			Assert.Equal(imagen, Objeto("Mejora2").transform.Find("imgMejora").GetComponent<UI2DSprite>().sprite2D.name);
+		}
 	}
 
 	[Fact]

@@ -139,8 +139,8 @@ public class MisionesTiendaTests : Base
 		Assert.False(Objeto("ItemGemas_8").activeSelf);
 		Ejecutar("wait 3.1");
 		Assert.True(Objeto("ItemMonedas_120").activeSelf);
-		Assert.Equal("freebirds_gemas_8", Objeto("ItemGemas_8").transform.Find("lblNombre").GetComponent<UILabel>().text);
-		Assert.Equal("freebirds_gemas_8", Objeto("ItemGemas_8").transform.Find("txtIAPTitulo").GetComponent<UnityEngine.UI.Text>().text);
+		Assert.Equal(Purchaser.kGemas_8, Objeto("ItemGemas_8").transform.Find("lblNombre").GetComponent<UILabel>().text);
+		Assert.Equal(Purchaser.kGemas_8, Objeto("ItemGemas_8").transform.Find("txtIAPTitulo").GetComponent<UnityEngine.UI.Text>().text);
 	}
 
 	[Fact]
