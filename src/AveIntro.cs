@@ -74,6 +74,10 @@ public class AveIntro : MonoBehaviour {
 				// exactly on the target.
 				transform.position = Vector3.Lerp(transform.position, vPosicionFinal, lerpStep * fVelocidad);
 				transform.localScale=new Vector2(1f,1f);
+			} else if (bPosicionB) {
+				float lerpStep = (currentLerpTime / tiempoEnEspera);
+				transform.position = Vector3.Lerp(transform.position, vPosicionInicial, lerpStep * fVelocidad);
+				transform.localScale=new Vector2(-1f,1f);
 			}
 		}
 		else

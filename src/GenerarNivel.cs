@@ -134,7 +134,7 @@ public class GenerarNivel : MonoBehaviour
                 if(UnityEngine.Random.Range(1, 8) == 2) {
                     oObjeto = oItemMoneda;
                 } else {                    
-                    oObjeto = new GameObject();
+                    oObjeto = null;
                 }
                 break;
             case "C":
@@ -188,7 +188,6 @@ public class GenerarNivel : MonoBehaviour
 
 		if(iProbabilidad == 1) {
 			for (int i = 0; i < cantidad; i++) {
-				GameObject objetoItem = (GameObject)GameObject.Instantiate(objeto);
 				float posYItem = UnityEngine.Random.Range(-9f, 7f);
 
 				if(posY != -1) {

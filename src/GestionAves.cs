@@ -21,9 +21,9 @@ public class GestionAves : MonoBehaviour {
 		bool resultado = cdp.AgregarPersonaje (nroPersonajeAgregar);
 
 		if (resultado == true) {
-			AudioManager.PlaySoundButton ();
-		} else {
 			AudioManager.PlaySoundComprar ();
+		} else {
+			AudioManager.PlaySoundButton ();
 		}
 
 	}

@@ -8,10 +8,12 @@ using Xunit;
 public class MenuTests : Base
 {
 	static readonly string Intentos = "iNroIntentosDiarios" + DateTime.Now.DayOfYear;
+	static readonly string Anio = "iAnioIntentosDiarios" + DateTime.Now.DayOfYear;
 
 	static void Menu(int energia = 50)
 	{
 		PlayerPrefs.SetInt("energiaPersonaje8", energia);
+		PlayerPrefs.SetInt(Anio, DateTime.Now.Year);
 		Ejecutar("load Test3D");
 	}
 
@@ -84,6 +86,15 @@ public class MenuTests : Base
 		Tap("SeleccionarNivel", "Nivel_1");
 		Assert.Equal("GameLvl_1", SceneManager.GetActiveScene().name);
 		Assert.Equal(1, PlayerPrefs.GetInt("nivelSeleccionado"));
+	}
+
+	[Fact]
+	public void LosIntentosDelMismoDiaDeOtroAnioSeRenuevan()
+	{
+		PlayerPrefs.SetInt(Intentos, 0);
+		PlayerPrefs.SetInt(Anio, DateTime.Now.Year - 1);
+		Ejecutar("load Test3D");
+		Assert.Equal("5", Texto("txtIntentos"));
 	}
 
 	[Fact]

@@ -91,6 +91,16 @@ public class NivelTests : Base
 	}
 
 	[Fact]
+	public void LaBarraDeDistanciaCuentaDesdeLaSalida()
+	{
+		Nivel();
+		Objeto("Personaje").transform.position = new Vector3(10f, 0f, 0f);
+		Ejecutar("tap Personaje Volar");
+		Ejecutar("wait 2");
+		Assert.InRange(Objeto("BarraDistancia").GetComponent<UISlider>().value, 0.01f, 0.15f);
+	}
+
+	[Fact]
 	public void LosFondosSeSaltanUnoAlOtro()
 	{
 		Nivel();
