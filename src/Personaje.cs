@@ -169,9 +169,8 @@ public class Personaje : MonoBehaviour {
 				float fDistancia = GameObject.FindGameObjectsWithTag("itemJaulaFin")[0].transform.position.x - vPosicionInicial.x;
 				float newValue = 0;
 
-				// Fraction of the way to the end cage, measured from the start. For example, with the
-				// start at x=10 and the cage at x=110, both distances are 100; at x=35 the value is
-				// 1 - 75/100 = 0.25.
+				// Fraction of the way to the end cage. For example, with the start at x=0 and the
+				// cage at x=100, both distances are 100; at x=25 the value is 1 - 75/100 = 0.25.
 				newValue = 1 - (Mathf.Abs(gameObject.transform.position.x - vPosicionInicial.x - fDistancia) / fDistanciaInicial);
 
 				if (Mathf.Round(newValue) * 100 % 10 == 0 && newValue >= 0) {
@@ -578,8 +577,7 @@ public class Personaje : MonoBehaviour {
 			}
 		}
 
-		// The final level is entered only from the menu, which makes sure Pepe plays it, so the
-		// menu scene loads.
+		// The final level has no next level, so the menu scene loads.
 		if (iSiguienteEscenario == cdp.iEscenarioMaximo && iSiguienteNivel == 16) {
 			SceneManager.LoadScene("Test3D", LoadSceneMode.Single);
 		} else {

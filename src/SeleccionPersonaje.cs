@@ -46,9 +46,10 @@ public class SeleccionPersonaje : MonoBehaviour {
 	
 	// Use this for initialization
 	void Start () {
-		// Daily tries are keyed by day of the year, with the year kept beside them. The key is set
-		// on the first visit of each day with 5 tries, or only 2 when the player already has more
-		// than 100 food or coins. Later visits that day keep the stored count.
+		// Daily tries are keyed by day of the year. The key is created on the first visit of each
+		// day with 5 tries, or only 2 when the player already has more than 100 food or coins.
+		// Later visits that day keep the stored count. The year is kept beside it, so the same day
+		// a year later starts afresh.
 		iDiaActualGlobal = System.DateTime.Now.DayOfYear;
 		if(!PlayerPrefs.HasKey("iNroIntentosDiarios"+iDiaActualGlobal) || PlayerPrefs.GetInt("iAnioIntentosDiarios"+iDiaActualGlobal)!=System.DateTime.Now.Year){
 			PlayerPrefs.SetInt("iAnioIntentosDiarios"+iDiaActualGlobal,System.DateTime.Now.Year);
