@@ -349,53 +349,51 @@ public class Personaje : MonoBehaviour {
 		}
 	}
 
-	void ActualizarDatosPanelesFin(string sCartas, int iEstrellasGanadas, string p2, int iMonedasRecompensa) {
-		// pnlFinJuego holds the level-complete panel content and pnlNivelCompleto the game-over
-		// panel content.
-		Transform pnlFinJuego = oPanelNivelCompleto.transform.Find("Contenido");
-		Transform pnlNivelCompleto = oPanelFinJuego.transform.Find("Contenido");
-		pnlFinJuego.transform.Find("imgCuadro").Find("txtRecompensa").GetComponent<UILabel>().text = iMonedasRecompensa.ToString();
+	void ActualizarDatosPanelesFin(string sCartas, int iEstrellasGanadas, string sTipoFin, int iMonedasRecompensa) {
+		Transform pnlNivelCompleto = oPanelNivelCompleto.transform.Find("Contenido");
+		Transform pnlFinJuego = oPanelFinJuego.transform.Find("Contenido");
+		pnlNivelCompleto.transform.Find("imgCuadro").Find("txtRecompensa").GetComponent<UILabel>().text = iMonedasRecompensa.ToString();
 
 		// The energy notice is shown on the game-over panel only when the character has no energy
 		// left.
 		if (cdp.DevuelveEnergiaPersonaje(PlayerPrefs.GetInt("nroPersonajeSeleccionado")) <= 0) {
-			pnlNivelCompleto.transform.Find("imgEnergia").gameObject.SetActive(true);
+			pnlFinJuego.transform.Find("imgEnergia").gameObject.SetActive(true);
 		}
 
 		if (PlayerPrefs.GetString("idioma") == "EN") {
-			pnlFinJuego.transform.Find("imgCuadro").Find("txtAveLiberada").GetComponent<UILabel>().text = "YES";
-			pnlNivelCompleto.transform.Find("imgCuadro").Find("txtAveLiberada").GetComponent<UILabel>().text = "NO";
+			pnlNivelCompleto.transform.Find("imgCuadro").Find("txtAveLiberada").GetComponent<UILabel>().text = "YES";
+			pnlFinJuego.transform.Find("imgCuadro").Find("txtAveLiberada").GetComponent<UILabel>().text = "NO";
 		} else {
-			pnlFinJuego.transform.Find("imgCuadro").Find("txtAveLiberada").GetComponent<UILabel>().text = "SI";
-			pnlNivelCompleto.transform.Find("imgCuadro").Find("txtAveLiberada").GetComponent<UILabel>().text = "NO";
+			pnlNivelCompleto.transform.Find("imgCuadro").Find("txtAveLiberada").GetComponent<UILabel>().text = "SI";
+			pnlFinJuego.transform.Find("imgCuadro").Find("txtAveLiberada").GetComponent<UILabel>().text = "NO";
 		}
 		
 
 		// Any other star count leaves the star images unchanged.
 		if (iEstrellasGanadas == 3) {
-			pnlFinJuego.transform.Find("imgEstrella1").gameObject.SetActive(true);
-			pnlFinJuego.transform.Find("imgEstrella2").gameObject.SetActive(true);
-			pnlFinJuego.transform.Find("imgEstrella3").gameObject.SetActive(true);
-
 			pnlNivelCompleto.transform.Find("imgEstrella1").gameObject.SetActive(true);
 			pnlNivelCompleto.transform.Find("imgEstrella2").gameObject.SetActive(true);
 			pnlNivelCompleto.transform.Find("imgEstrella3").gameObject.SetActive(true);
-		} else if (iEstrellasGanadas == 1) {
-			pnlFinJuego.transform.Find("imgEstrella1").gameObject.SetActive(true);
-			pnlFinJuego.transform.Find("imgEstrella2").gameObject.SetActive(false);
-			pnlFinJuego.transform.Find("imgEstrella3").gameObject.SetActive(false);
 
+			pnlFinJuego.transform.Find("imgEstrella1").gameObject.SetActive(true);
+			pnlFinJuego.transform.Find("imgEstrella2").gameObject.SetActive(true);
+			pnlFinJuego.transform.Find("imgEstrella3").gameObject.SetActive(true);
+		} else if (iEstrellasGanadas == 1) {
 			pnlNivelCompleto.transform.Find("imgEstrella1").gameObject.SetActive(true);
 			pnlNivelCompleto.transform.Find("imgEstrella2").gameObject.SetActive(false);
 			pnlNivelCompleto.transform.Find("imgEstrella3").gameObject.SetActive(false);
-		} else if (iEstrellasGanadas == 2) {
-			pnlFinJuego.transform.Find("imgEstrella1").gameObject.SetActive(true);
-			pnlFinJuego.transform.Find("imgEstrella2").gameObject.SetActive(true);
-			pnlFinJuego.transform.Find("imgEstrella3").gameObject.SetActive(false);
 
+			pnlFinJuego.transform.Find("imgEstrella1").gameObject.SetActive(true);
+			pnlFinJuego.transform.Find("imgEstrella2").gameObject.SetActive(false);
+			pnlFinJuego.transform.Find("imgEstrella3").gameObject.SetActive(false);
+		} else if (iEstrellasGanadas == 2) {
 			pnlNivelCompleto.transform.Find("imgEstrella1").gameObject.SetActive(true);
 			pnlNivelCompleto.transform.Find("imgEstrella2").gameObject.SetActive(true);
 			pnlNivelCompleto.transform.Find("imgEstrella3").gameObject.SetActive(false);
+
+			pnlFinJuego.transform.Find("imgEstrella1").gameObject.SetActive(true);
+			pnlFinJuego.transform.Find("imgEstrella2").gameObject.SetActive(true);
+			pnlFinJuego.transform.Find("imgEstrella3").gameObject.SetActive(false);
 		}
 	}
 
@@ -533,10 +531,10 @@ public class Personaje : MonoBehaviour {
 		if (Time.timeScale == 0) {
 			Time.timeScale = originalTimeScale;
 		}
-		float a = cdp.DevuelveEnergiaPersonaje(PlayerPrefs.GetInt("nroPersonajeSeleccionado"));
+		float fEnergia = cdp.DevuelveEnergiaPersonaje(PlayerPrefs.GetInt("nroPersonajeSeleccionado"));
 
 		// With no energy left, the menu scene loads instead of a retry.
-		if (a <= 0) {
+		if (fEnergia <= 0) {
 			SceneManager.LoadScene("Test3D", LoadSceneMode.Single);
 		} else {
 			SceneManager.LoadScene(SceneManager.GetActiveScene().name, LoadSceneMode.Single);
