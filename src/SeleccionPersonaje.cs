@@ -155,7 +155,6 @@ public class SeleccionPersonaje : MonoBehaviour {
 	/// </summary>
 	public void PersonajeSiguiente(){
 		int iNroPersonajeNuevo = 8;
-		int iNroPersonajeSeleccionado = PlayerPrefs.GetInt("nroPersonajeSeleccionado");
 		string[] oPersonajesDesbloqueados = cdp.DevuelvePersonajesDesbloqueados();
 		for(int i=0; i<oPersonajesDesbloqueados.Length;i++){
 			if(int.Parse(oPersonajesDesbloqueados[i])==iNroUltimoPersonajeSeleccionado){
@@ -180,7 +179,6 @@ public class SeleccionPersonaje : MonoBehaviour {
 	/// </summary>
 	public void PersonajeAnterior(){
 		int iNroPersonajeNuevo = 8;
-		int iNroPersonajeSeleccionado = PlayerPrefs.GetInt("nroPersonajeSeleccionado");
 		string[] oPersonajesDesbloqueados = cdp.DevuelvePersonajesDesbloqueados();
 		for(int i=0; i<oPersonajesDesbloqueados.Length;i++){
 			if(int.Parse(oPersonajesDesbloqueados[i])==iNroUltimoPersonajeSeleccionado){
@@ -339,10 +337,10 @@ public class SeleccionPersonaje : MonoBehaviour {
 	public void Alimentar(int iCantidad){
 		int iNroPersonaje = PlayerPrefs.GetInt("nroPersonajeSeleccionado");
 		int iCantidadComidaAveActual = PlayerPrefs.GetInt("iComidasRecogidas");
-		float iCantActualEnergia = cdp.DevuelveEnergiaPersonaje(iNroPersonaje);
+		float fCantActualEnergia = cdp.DevuelveEnergiaPersonaje(iNroPersonaje);
 		// Energy is assumed to be a whole number from 0 to 100, because its text is parsed as int.
 		// The result is how much food fills the bird to 100.
-		int iCantidadPorAlimentar = 100 - int.Parse(iCantActualEnergia.ToString());
+		int iCantidadPorAlimentar = 100 - int.Parse(fCantActualEnergia.ToString());
 		if(iCantidadPorAlimentar==0){
 			AudioManager.PlaySoundButton();
 			if(PlayerPrefs.GetString("idioma")=="EN"){
@@ -771,10 +769,10 @@ public class SeleccionPersonaje : MonoBehaviour {
 	public void MostrarPanelPersonajes(){
 		MostrarPanel(false,false,false,false,false,true);
 	}
-	public void MostrarPanel(bool niveles, bool misiones, bool potenciadores, bool mejoras, bool tienda, bool personajes){
+	public void MostrarPanel(bool misiones, bool niveles, bool potenciadores, bool mejoras, bool tienda, bool personajes){
 		GameObject.Find("Sonido1").GetComponent<AudioSource>().Play();
-		oPanelMisiones.GetComponent<Animator>().SetBool("mostrar",niveles);
-		oPanelNiveles.GetComponent<Animator>().SetBool("mostrar",misiones);
+		oPanelMisiones.GetComponent<Animator>().SetBool("mostrar",misiones);
+		oPanelNiveles.GetComponent<Animator>().SetBool("mostrar",niveles);
 		oPanelPotenciadores.GetComponent<Animator>().SetBool("mostrar",potenciadores);
 		oPanelMejoras.GetComponent<Animator>().SetBool("mostrar",mejoras);
 		oPanelTienda.GetComponent<Animator>().SetBool("mostrar",tienda);
@@ -786,10 +784,10 @@ public class SeleccionPersonaje : MonoBehaviour {
 		oBtnTienda.GetComponent<UI2DSprite>().alpha = 0.5f;
 		oBtnPersonajes.GetComponent<UI2DSprite>().alpha = 0.5f;
 		
-		if(niveles){
+		if(misiones){
 			oBtnMisiones.GetComponent<UI2DSprite>().alpha = 1;
 		}
-		if(misiones){
+		if(niveles){
 			oBtnNiveles.GetComponent<UI2DSprite>().alpha = 1;
 		}
 		if(potenciadores){
