@@ -10,7 +10,7 @@ using UnityEngine;
 public class LimiteInferior : MonoBehaviour
 {
 
-	private float iTiempoLimite = 5f;
+	private float fTiempoLimite = 5f;
 
 	private float fTiempo;
 
@@ -22,7 +22,7 @@ public class LimiteInferior : MonoBehaviour
 
     public GameObject oPersonaje;
 
-    private float fTiempo2;
+    private float fTiempoMoneda;
 
     public GameObject oMoneda;
 
@@ -51,33 +51,33 @@ public class LimiteInferior : MonoBehaviour
 			yield return new WaitForSeconds(1f);
             if (Personaje.bJuegoIniciado)
             {
-                this.fTiempo2++;
+                this.fTiempoMoneda++;
                 if (bIncrementar)
                 {
 
                     // Coin timer is zeroed every second while touching, so coins only appear while
                     // the player is away from the edge.
-                    this.fTiempo2 = 0;
+                    this.fTiempoMoneda = 0;
                     this.fTiempo++;
-                    if (this.fTiempo > this.iTiempoLimite)
+                    if (this.fTiempo > this.fTiempoLimite)
                     {
 
                         // Subtracting half the limit leaves 2.5 after a spawn, so the next
                         // obstacle comes about three seconds later rather than six.
-                        this.fTiempo -= (iTiempoLimite / 2);
+                        this.fTiempo -= (fTiempoLimite / 2);
 
                         var nuevo = NGUITools.AddChild(oUIRoot, oObstaculo);
                         nuevo.transform.position = new Vector2(oPersonaje.transform.position.x + 4, oPersonaje.transform.position.y);
 
                     }
                 }
-                if (this.fTiempo2 > fTiempoGenerarMoneda)
+                if (this.fTiempoMoneda > fTiempoGenerarMoneda)
                 {
                     
                     // Each coin raises the wait by one: first coin after 21 seconds, next after
                     // 22, and so on.
                     fTiempoGenerarMoneda++;
-                    this.fTiempo2 = 0;
+                    this.fTiempoMoneda = 0;
                     var nuevo = NGUITools.AddChild(oUIRoot, oMoneda);
                     nuevo.transform.position = new Vector2(oPersonaje.transform.position.x + 3, oPersonaje.transform.position.y);
                 }

@@ -18,10 +18,9 @@ public class ObsMoverAleatorio : MonoBehaviour
 	void Start ()
     {
         vPosicionInicial = transform.position;
-        float x = UnityEngine.Random.Range(0.3f, 0.6f);
         float y = UnityEngine.Random.Range(0.3f, 0.6f);
-        // Note y is added to x and x to y; both share the same range.
-        vPosicionFinal = new Vector3(transform.position.x + y, transform.position.y + x, transform.position.z);
+        float x = UnityEngine.Random.Range(0.3f, 0.6f);
+        vPosicionFinal = new Vector3(transform.position.x + x, transform.position.y + y, transform.position.z);
         // Int Range excludes 3, giving an even chance to start at either end.
         if (UnityEngine.Random.Range(1, 3) == 1)
         {
