@@ -80,7 +80,6 @@ public class AveIntroPepe : MonoBehaviour {
 		else
 		{
 			currentLerpTime += Time.deltaTime;
-			float lerpStep = (currentLerpTime / tiempoEnEspera);
 		}		
 	}
 }

@@ -87,9 +87,7 @@ public class BtnRecompensaMision : MonoBehaviour {
 				}
 				else if (m.sCodigo == "PCG1") {
 					m.bReclamado = 0;
-					m.iValorRecompensa = m.iValorRecompensa;
 					m.iValorCumplimientoActual = 0;
-					m.iValorCumplimientoRequerido = m.iValorCumplimientoRequerido;
 					m.bCompleto = 0;
 
 					Destroy (transform.parent.gameObject);

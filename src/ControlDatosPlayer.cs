@@ -248,7 +248,7 @@ public class ControlDatosPlayer
 		if (PlayerPrefs.GetInt("nivelSeleccionado")==0)
 			PlayerPrefs.SetInt("nivelSeleccionado",1);
 		int nivelDesbloqueado=PlayerPrefs.GetInt("nivelDesbloqueado");
-		float nivelEscenario=float.Parse(nivelDesbloqueado.ToString())/16f;
+		float nivelEscenario=nivelDesbloqueado/16f;
 		
 		excenarioDesbloqueado=(Mathf.CeilToInt(nivelEscenario));
 		if (excenarioDesbloqueado<=0)

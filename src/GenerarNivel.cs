@@ -112,7 +112,7 @@ public class GenerarNivel : MonoBehaviour
 			if(DevuelveObjeto(dataObjetosCrear[i]) != null) { 
 				GameObject go = NGUITools.AddChild(oUIRoot, DevuelveObjeto(dataObjetosCrear[i]));
 				// Example: token 4 with posXOffset 3 lands at player x + 2 + 3.
-				go.transform.position = new Vector2(oPersonaje.transform.position.x + ((float)i*0.5f) + posXOffset, posY);
+				go.transform.position = new Vector2(oPersonaje.transform.position.x + (i*0.5f) + posXOffset, posY);
 			} else {
 				Debug.Log("null");
 			}
@@ -198,7 +198,7 @@ public class GenerarNivel : MonoBehaviour
 				GameObject oHijoItem = NGUITools.AddChild(oUIRoot, objeto);
 
 				// Colocamos el objeto delante del personaje.
-				oHijoItem.transform.position = new Vector2(oPersonaje.transform.position.x + (float)i * espacio + posXOffset, posYItem);
+				oHijoItem.transform.position = new Vector2(oPersonaje.transform.position.x + i * espacio + posXOffset, posYItem);
 				// Every placed item gets this same uniform scale.
 				oHijoItem.transform.localScale = new Vector3(0.5337917f, 0.5337917f, 0.5337917f);
 			}

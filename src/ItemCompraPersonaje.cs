@@ -73,7 +73,6 @@ public class ItemCompraPersonaje : MonoBehaviour {
 	/// success.
 	/// </summary>
 	public void ComprarPersonajeGemas(){
-		ControlDatosPlayer cdp = new ControlDatosPlayer();
 		int numGemas = int.Parse(transform.Find("btnComprarGema").transform.Find("txtComprar").GetComponent<UILabel>().text);
 		string nPersonaje =  transform.Find("txtNroPersonaje").GetComponent<UILabel>().text;
 		if(!cdp.IsPersonajeDesbloqueado(nPersonaje)){
