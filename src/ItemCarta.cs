@@ -60,10 +60,10 @@ public class ItemCarta : MonoBehaviour {
 	/// </summary>
 	private void ProcesarMisiones(int iCantidadComida)
 	{
-		string[] sTemporal=PlayerPrefs.GetString("misionesActualesPermanentes").Split(',');
-		for(int i=0; i<sTemporal.Length; i++)
+		string[] sCodigosMisionesActuales=PlayerPrefs.GetString("misionesActualesPermanentes").Split(',');
+		for(int i=0; i<sCodigosMisionesActuales.Length; i++)
 		{						
-			string sMisionActual = PlayerPrefs.GetString("misionPermanente" + sTemporal[i]);
+			string sMisionActual = PlayerPrefs.GetString("misionPermanente" + sCodigosMisionesActuales[i]);
 			if (sMisionActual!=string.Empty)
 			{
 				Mision misionSeleccionadaTemporal= new Mision();
@@ -82,7 +82,7 @@ public class ItemCarta : MonoBehaviour {
 						misionSeleccionadaTemporal.bCompleto=1;
 					}
 					
-					PlayerPrefs.SetString("misionPermanente" + sTemporal[i],misionSeleccionadaTemporal.ToString());
+					PlayerPrefs.SetString("misionPermanente" + sCodigosMisionesActuales[i],misionSeleccionadaTemporal.ToString());
 				}
 				else if (misionSeleccionadaTemporal.sCodigo=="PCG1")
 				{
@@ -94,7 +94,7 @@ public class ItemCarta : MonoBehaviour {
 							Mensajes.MostrarMensajeMisionCompleta();
 						misionSeleccionadaTemporal.bCompleto=1;
 					}
-					PlayerPrefs.SetString("misionPermanente" + sTemporal[i],misionSeleccionadaTemporal.ToString());					
+					PlayerPrefs.SetString("misionPermanente" + sCodigosMisionesActuales[i],misionSeleccionadaTemporal.ToString());					
 				}
 				
 			}

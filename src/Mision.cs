@@ -1,6 +1,6 @@
 /// <summary>
-/// A mission record as GestionMisiones keeps it in PlayerPrefs: 13 fields separated by '|', in
-/// the order its comment gives, then one more field and the English message last.
+/// A mission record as GestionMisiones keeps it in PlayerPrefs: 13 fields separated by '|', the
+/// eleven its comment gives in that order, then one more field and the English message last.
 /// </summary>
 public class Mision
 {

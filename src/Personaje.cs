@@ -78,8 +78,8 @@ public class Personaje : MonoBehaviour {
 	private float movimiento = 0.5f;
 	public int jumpForce = 1000;
 
-	private bool bAux1 = true;
-	private bool bAux2 = true;
+	private bool bProcesarFinJuego = true;
+	private bool bProcesarNivelCompleto = true;
 
 	public ControlDatosPlayer cdp = new ControlDatosPlayer();
 
@@ -219,10 +219,10 @@ public class Personaje : MonoBehaviour {
 			// An empty energy bar also ends the run, not only running out of lives.
 			if (iVidas <= 0 || barraEnergia.value == 0) {
 				bFinJuego = true;
-				// bAux1 makes the game-over block run only once, although Update keeps seeing the
-				// end condition.
-				if (bAux1) {
-					bAux1 = false;
+				// bProcesarFinJuego makes the game-over block run only once, although Update keeps
+				// seeing the end condition.
+				if (bProcesarFinJuego) {
+					bProcesarFinJuego = false;
 
 					anim.SetTrigger("caer");
 					GetComponent<AudioSource>().Stop();
@@ -273,8 +273,9 @@ public class Personaje : MonoBehaviour {
 				StartCoroutine(DesactivarEscudo());
 			}
 
-			// bAux2 makes the level-complete rewards, saves and unlock run only once.
-			if (bNivelCompleto && bAux2) {
+			// bProcesarNivelCompleto makes the level-complete rewards, saves and unlock run only
+			// once.
+			if (bNivelCompleto && bProcesarNivelCompleto) {
 				// Level 16 of the last scenario is the final level. It unlocks character "22" and
 				// shows the panel after 10 s instead of 3 s.
 				if (PlayerPrefs.GetInt("escenarioSeleccionado") == cdp.iEscenarioMaximo && PlayerPrefs.GetInt("nivelSeleccionado") == 16) {
@@ -282,7 +283,7 @@ public class Personaje : MonoBehaviour {
 					cdp.AgregarPersonaje("22");
 				}
 
-				bAux2 = false;
+				bProcesarNivelCompleto = false;
 
 				if (bUltimoNivel) {
 					GameObject.Find("ScriptPrincipal").GetComponent<AudioSource>().Stop();
